@@ -1,0 +1,135 @@
+using Newtonsoft.Json;
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+
+namespace Quote2.Common
+{
+    public class MyClass
+    {
+        /// <summary>
+        /// Downloads all quotes from apiURL and returns them in collection; a non-OK status gives
+        /// an empty collection rather than an exception.
+        /// </summary>
+        public static async Task<QuotesCollection> GetAllQuotes(string apiURL)
+        {
+            QuotesCollection arrmodel = new QuotesCollection();
+            var request = new HttpRequestMessage();
+
+            request.Headers.Add("Accept", "application/json");
+            request.Method = HttpMethod.Get;
+            // apiURL must be absolute: new Uri throws on a relative or null string, and an
+            // absolute RequestUri makes BaseAddress unused.
+            request.RequestUri = new Uri(apiURL);
+
+            HttpClient httpClient = new HttpClient
+            {
+                BaseAddress = new Uri("http://203.0.113.10"),
+                Timeout = TimeSpan.FromSeconds(120),
+            };
+
+            // This token is never cancelled, so only the 120 second Timeout ends a stalled
+            // request.
+            System.Threading.CancellationToken ct = new System.Threading.CancellationTokenSource().Token;
+
+            var output = await httpClient.SendAsync(request, ct).ConfigureAwait(false);
+            if (output.StatusCode == System.Net.HttpStatusCode.OK)
+            {
+                var content = await output.Content.ReadAsStringAsync();
+                // The body is expected to be a JSON array of objects; each row is read through
+                // dynamic, so a type mismatch only fails at run time.
+                dynamic model = JsonConvert.DeserializeObject<object>(content);
+                foreach (var row in model)
+                {
+                    Quote q = new Quote();
+                    // Keys are matched exactly, so a field spelled differently in the JSON fails
+                    // to load.
+                    q.Author = row["Author"];
+                    q.ID = row["ID"];
+                    q.Quote1 = row["Quote"];
+
+                    arrmodel.collection.Add(q);
+                }
+            }
+
+            return arrmodel;
+        }
+
+        /// <summary>
+        /// Fetches the settings for appID; a non-OK status gives an empty collection.
+        /// </summary>
+        public static async Task<QuotesCollection> GetAppSettings(string appID)
+        {
+            QuotesCollection arrmodel = new QuotesCollection();
+            var request = new HttpRequestMessage();
+
+            request.Headers.Add("Accept", "application/json");
+            request.Method = HttpMethod.Get;
+            // appID is appended without escaping, so it must already be a valid path segment.
+            request.RequestUri = new Uri("http://api.quotes.example/api/appsettings/" + appID);
+
+            HttpClient httpClient = new HttpClient
+            {
+                BaseAddress = new Uri("http://203.0.113.10"),
+                Timeout = TimeSpan.FromSeconds(120),
+            };
+
+            System.Threading.CancellationToken ct = new System.Threading.CancellationTokenSource().Token;
+
+            var output = await httpClient.SendAsync(request, ct).ConfigureAwait(false);
+            if (output.StatusCode == System.Net.HttpStatusCode.OK)
+            {
+                var content = await output.Content.ReadAsStringAsync();
+                dynamic model = JsonConvert.DeserializeObject<object>(content);
+                // The body is expected to be a single JSON object, and enumerating it yields its
+                // properties.
+                foreach (var row in model)
+                {
+                    AppSettings ap = new AppSettings();
+
+                    // Each property is matched by exact, case-sensitive name; unknown names are
+                    // ignored and missing ones leave the field unset.
+                    foreach (var row1 in model)
+                    {
+                        if (row1.Name == "AlertMessage")
+                            ap.AlertMessage = row1.Value;
+                        else if (row1.Name == "AlertTitle")
+                            ap.AlertTitle = row1.Value;
+                        else if (row1.Name == "APIPath")
+                            ap.APIPath = row1.Value;
+                        else if (row1.Name == "AppName")
+                            ap.AppName = row1.Value;
+                        else if (row1.Name == "AppShortURL")
+                            ap.AppShortURL = row1.Value;
+                        else if (row1.Name == "BackgroundColor")
+                            ap.BackgroundColor = row1.Value;
+                        else if (row1.Name == "BackGroundImage")
+                            ap.BackGroundImage = row1.Value;
+                        else if (row1.Name == "BannerAdUnitID")
+                            ap.BannerAdUnitID = row1.Value;
+                        else if (row1.Name == "Fonts")
+                            ap.Fonts = row1.Value;
+                        else if (row1.Name == "InterstitialAdID")
+                            ap.InterstitialAdID = row1.Value;
+                        else if (row1.Name == "MenuName")
+                            ap.MenuName = row1.Value;
+                        else if (row1.Name == "PkgName")
+                            ap.PkgName = row1.Value;
+                        else if (row1.Name == "PlayStorePath")
+                            ap.PlayStorePath = row1.Value;
+                        else if (row1.Name == "SharingMessage")
+                            ap.SharingMessage = row1.Value;
+                        else if (row1.Name == "Title")
+                            ap.Title = row1.Value;
+                        else if (row1.Name == "URLIP")
+                            ap.URLIP = row1.Value;
+                    }
+                    arrmodel.appSettings.Add(ap);
+                }
+            }
+
+            return arrmodel;
+        }
+    }
+}
