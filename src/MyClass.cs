@@ -82,51 +82,48 @@ namespace Quote2.Common
             {
                 var content = await output.Content.ReadAsStringAsync();
                 dynamic model = JsonConvert.DeserializeObject<object>(content);
+                AppSettings ap = new AppSettings();
+
                 // The body is expected to be a single JSON object, and enumerating it yields its
                 // properties.
-                foreach (var row in model)
+                // Each property is matched by exact, case-sensitive name; unknown names are
+                // ignored and missing ones leave the field unset.
+                foreach (var row1 in model)
                 {
-                    AppSettings ap = new AppSettings();
-
-                    // Each property is matched by exact, case-sensitive name; unknown names are
-                    // ignored and missing ones leave the field unset.
-                    foreach (var row1 in model)
-                    {
-                        if (row1.Name == "AlertMessage")
-                            ap.AlertMessage = row1.Value;
-                        else if (row1.Name == "AlertTitle")
-                            ap.AlertTitle = row1.Value;
-                        else if (row1.Name == "APIPath")
-                            ap.APIPath = row1.Value;
-                        else if (row1.Name == "AppName")
-                            ap.AppName = row1.Value;
-                        else if (row1.Name == "AppShortURL")
-                            ap.AppShortURL = row1.Value;
-                        else if (row1.Name == "BackgroundColor")
-                            ap.BackgroundColor = row1.Value;
-                        else if (row1.Name == "BackGroundImage")
-                            ap.BackGroundImage = row1.Value;
-                        else if (row1.Name == "BannerAdUnitID")
-                            ap.BannerAdUnitID = row1.Value;
-                        else if (row1.Name == "Fonts")
-                            ap.Fonts = row1.Value;
-                        else if (row1.Name == "InterstitialAdID")
-                            ap.InterstitialAdID = row1.Value;
-                        else if (row1.Name == "MenuName")
-                            ap.MenuName = row1.Value;
-                        else if (row1.Name == "PkgName")
-                            ap.PkgName = row1.Value;
-                        else if (row1.Name == "PlayStorePath")
-                            ap.PlayStorePath = row1.Value;
-                        else if (row1.Name == "SharingMessage")
-                            ap.SharingMessage = row1.Value;
-                        else if (row1.Name == "Title")
-                            ap.Title = row1.Value;
-                        else if (row1.Name == "URLIP")
-                            ap.URLIP = row1.Value;
-                    }
-                    arrmodel.appSettings.Add(ap);
+                    if (row1.Name == "AlertMessage")
+                        ap.AlertMessage = row1.Value;
+                    else if (row1.Name == "AlertTitle")
+                        ap.AlertTitle = row1.Value;
+                    else if (row1.Name == "APIPath")
+                        ap.APIPath = row1.Value;
+                    else if (row1.Name == "AppName")
+                        ap.AppName = row1.Value;
+                    else if (row1.Name == "AppShortURL")
+                        ap.AppShortURL = row1.Value;
+                    else if (row1.Name == "BackgroundColor")
+                        ap.BackgroundColor = row1.Value;
+                    else if (row1.Name == "BackGroundImage")
+                        ap.BackGroundImage = row1.Value;
+                    else if (row1.Name == "BannerAdUnitID")
+                        ap.BannerAdUnitID = row1.Value;
+                    else if (row1.Name == "Fonts")
+                        ap.Fonts = row1.Value;
+                    else if (row1.Name == "InterstitialAdID")
+                        ap.InterstitialAdID = row1.Value;
+                    else if (row1.Name == "MenuName")
+                        ap.MenuName = row1.Value;
+                    else if (row1.Name == "PkgName")
+                        ap.PkgName = row1.Value;
+                    else if (row1.Name == "PlayStorePath")
+                        ap.PlayStorePath = row1.Value;
+                    else if (row1.Name == "SharingMessage")
+                        ap.SharingMessage = row1.Value;
+                    else if (row1.Name == "Title")
+                        ap.Title = row1.Value;
+                    else if (row1.Name == "URLIP")
+                        ap.URLIP = row1.Value;
                 }
+                arrmodel.appSettings.Add(ap);
             }
 
             return arrmodel;

@@ -47,6 +47,19 @@ public class MyClassTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task GetAppSettingsReadsOneEntry()
+    {
+        HttpClient.DefaultProxy = new WebProxy(Url);
+        body = """{"AppName":"Seven","Title":"T7","URLIP":"x","Other":5}""";
+
+        var settings = Assert.Single((await MyClass.GetAppSettings("7")).appSettings);
+
+        Assert.Equal("/api/appsettings/7", path);
+        Assert.Equal(("Seven", "T7", "x"), (settings.AppName, settings.Title, settings.URLIP));
+        Assert.Null(settings.MenuName);
+    }
+
+    [Fact]
     public async Task NonOkStatusGivesEmptyCollections()
     {
         HttpClient.DefaultProxy = new WebProxy(Url);
