@@ -53,6 +53,8 @@ namespace Quote2.Common
                 }
             }
 
+            output.Dispose();
+            httpClient.Dispose();
             return arrmodel;
         }
 
@@ -126,6 +128,8 @@ namespace Quote2.Common
                 arrmodel.appSettings.Add(ap);
             }
 
+            output.Dispose();
+            httpClient.Dispose();
             return arrmodel;
         }
     }
