@@ -90,40 +90,40 @@ namespace Quote2.Common
                 // properties.
                 // Each property is matched by exact, case-sensitive name; unknown names are
                 // ignored and missing ones leave the field unset.
-                foreach (var row1 in model)
+                foreach (var property in model)
                 {
-                    if (row1.Name == "AlertMessage")
-                        ap.AlertMessage = row1.Value;
-                    else if (row1.Name == "AlertTitle")
-                        ap.AlertTitle = row1.Value;
-                    else if (row1.Name == "APIPath")
-                        ap.APIPath = row1.Value;
-                    else if (row1.Name == "AppName")
-                        ap.AppName = row1.Value;
-                    else if (row1.Name == "AppShortURL")
-                        ap.AppShortURL = row1.Value;
-                    else if (row1.Name == "BackgroundColor")
-                        ap.BackgroundColor = row1.Value;
-                    else if (row1.Name == "BackGroundImage")
-                        ap.BackGroundImage = row1.Value;
-                    else if (row1.Name == "BannerAdUnitID")
-                        ap.BannerAdUnitID = row1.Value;
-                    else if (row1.Name == "Fonts")
-                        ap.Fonts = row1.Value;
-                    else if (row1.Name == "InterstitialAdID")
-                        ap.InterstitialAdID = row1.Value;
-                    else if (row1.Name == "MenuName")
-                        ap.MenuName = row1.Value;
-                    else if (row1.Name == "PkgName")
-                        ap.PkgName = row1.Value;
-                    else if (row1.Name == "PlayStorePath")
-                        ap.PlayStorePath = row1.Value;
-                    else if (row1.Name == "SharingMessage")
-                        ap.SharingMessage = row1.Value;
-                    else if (row1.Name == "Title")
-                        ap.Title = row1.Value;
-                    else if (row1.Name == "URLIP")
-                        ap.URLIP = row1.Value;
+                    if (property.Name == "AlertMessage")
+                        ap.AlertMessage = property.Value;
+                    else if (property.Name == "AlertTitle")
+                        ap.AlertTitle = property.Value;
+                    else if (property.Name == "APIPath")
+                        ap.APIPath = property.Value;
+                    else if (property.Name == "AppName")
+                        ap.AppName = property.Value;
+                    else if (property.Name == "AppShortURL")
+                        ap.AppShortURL = property.Value;
+                    else if (property.Name == "BackgroundColor")
+                        ap.BackgroundColor = property.Value;
+                    else if (property.Name == "BackGroundImage")
+                        ap.BackGroundImage = property.Value;
+                    else if (property.Name == "BannerAdUnitID")
+                        ap.BannerAdUnitID = property.Value;
+                    else if (property.Name == "Fonts")
+                        ap.Fonts = property.Value;
+                    else if (property.Name == "InterstitialAdID")
+                        ap.InterstitialAdID = property.Value;
+                    else if (property.Name == "MenuName")
+                        ap.MenuName = property.Value;
+                    else if (property.Name == "PkgName")
+                        ap.PkgName = property.Value;
+                    else if (property.Name == "PlayStorePath")
+                        ap.PlayStorePath = property.Value;
+                    else if (property.Name == "SharingMessage")
+                        ap.SharingMessage = property.Value;
+                    else if (property.Name == "Title")
+                        ap.Title = property.Value;
+                    else if (property.Name == "URLIP")
+                        ap.URLIP = property.Value;
                 }
                 arrmodel.appSettings.Add(ap);
             }
